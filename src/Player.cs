@@ -31,8 +31,7 @@ public class Player : MonoBehaviour
     {
 
 
-        // Health starts at 10, not maxHealth, so the portrait begins at sprites[1].
-        currentHealth= 10;
+        currentHealth= maxHealth;
         anim = GetComponent<Animator>();
         
     }
