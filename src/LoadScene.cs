@@ -7,10 +7,9 @@ public class LoadScene : MonoBehaviour
     public string scene2;
  void Update()
     {
-        // GetKey stays true while Return is held, so these loads are requested again every frame.
-        if (Input.GetKey(KeyCode.Return))
+        // GetKeyDown is true for the frame of the press only, so the switch is asked for once a press.
+        if (Input.GetKeyDown(KeyCode.Return))
     {
-        SceneManager.LoadSceneAsync(scene2);
         SceneManager.LoadSceneAsync(scene2);
         SceneManager.UnloadSceneAsync(scene1);
 

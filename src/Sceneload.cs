@@ -8,10 +8,9 @@ public class sceneload : MonoBehaviour
     public GameObject music;
  void Update()
     {
-        // Return stays true while held, so scene requests repeat every frame.
-        if (Input.GetKey(KeyCode.Return))
+        // GetKeyDown is true for the frame of the press only, so the switch is asked for once a press.
+        if (Input.GetKeyDown(KeyCode.Return))
     {
-        SceneManager.LoadSceneAsync(scene2);
         SceneManager.LoadSceneAsync(scene2);
         SceneManager.UnloadSceneAsync(scene1);
 

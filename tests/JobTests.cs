@@ -315,12 +315,17 @@ public class JobTests
         var load = Object.FindObjectOfType<LoadScene>();
         var withMusic = Object.FindObjectOfType<sceneload>();
         withMusic.enabled = false;
-        Run(1, KeyCode.Return);
+        // Return held for several frames asks for one load and one unload.
+        int requests = SceneManager.requests;
+        Run(3, KeyCode.Return);
         Assert.Equal(new[] { "scene2" }, SceneManager.loaded);
+        Assert.Equal(requests + 2, SceneManager.requests);
         SceneManager.LoadScene("scene1");
         load.enabled = false;
         withMusic.enabled = true;
-        Run(1, KeyCode.Return);
+        Run(1);
+        Run(3, KeyCode.Return);
         Assert.Equal(new[] { "scene2" }, SceneManager.loaded);
+        Assert.Equal(requests + 4, SceneManager.requests);
     }
 }
