@@ -30,9 +30,10 @@ public class HPFountain : MonoBehaviour
         {
             if (Input.GetKeyDown(KeyCode.E))
         {
-            // Healing adds 10 whenever health is below max, so it can go past max by up to 9.
+            // Healing adds 10 whenever health is below max, but never past max.
             if(skrypt.currentHealth<skrypt.maxHealth)
              {skrypt.currentHealth+=10;
+             if(skrypt.currentHealth>skrypt.maxHealth) skrypt.currentHealth=skrypt.maxHealth;
              Debug.Log("+10hp");}    
             else Debug.Log("Max hp");
         }
