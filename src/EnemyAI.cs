@@ -60,9 +60,7 @@ public class EnemyAI : MonoBehaviour
         // example, 2 units × 200 × 0.02 s × mass 1 = 8.
         float force = (path.vectorPath[currentWaypoint].x - rb.position.x)*speed *Time.deltaTime * rb.mass;
 
-        Vector2 force2 = new Vector2(force, 0f);
-
-        rb.AddForce(force2);
+        rb.AddForce(new Vector2(force, 0f));
 
         float distance = Vector2.Distance(rb.position, path.vectorPath[currentWaypoint]);
 
