@@ -16,7 +16,6 @@ public class Enemy : MonoBehaviour
     {
         currentHealth = maxHealth;
         player = FindObjectOfType<Player>().transform;
-        player = FindObjectOfType<Player>().transform;
         rb = GetComponent<Rigidbody2D>();
     }
     void FixedUpdate(){
