@@ -37,8 +37,8 @@ public class ZombieCombat : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The player is looked up again every frame. If none has the tag, the null check skips the
-        // attack flag and leaves it as it was.
+        // The player is looked up again every frame, so an object tagged "Player" must exist: with
+        // none, .transform throws before the null check is reached.
         player= GameObject.FindGameObjectWithTag("Player").transform;
         if(player != null)
         {
